@@ -104,7 +104,6 @@ public class Gameplay : MonoBehaviour
         {
             AudioListener.volume = 1f;
         }
-        AudioListener.volume = 1f;
     }
     Text timerText;
     public bool timerIsOn;

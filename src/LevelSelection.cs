@@ -22,7 +22,7 @@ public class LevelSelection : MonoBehaviour
             GameObject.Find("BGSound").GetComponent<AudioSource>().Stop();
 
         }
-        
+        StartCoroutine(Set_Scene());
     }
 
     public void levelToLoad(int a)
