@@ -4,6 +4,15 @@ using Xunit;
 
 public class MenuTests : Play
 {
+	/// <summary>The "Sound" pref, the volume, the music and the button's sprite agree.</summary>
+	static void AssertSound(bool on)
+	{
+		Assert.Equal(on ? 1 : 0, PlayerPrefs.GetInt("Sound"));
+		Assert.Equal(on ? 1f : 0f, AudioListener.volume);
+		Assert.Equal(on, Get<AudioSource>("BGSound").isPlaying);
+		Assert.Equal(on ? "on" : "off", Get<Image>("Btn_Sound").sprite.name);
+	}
+
 	[Fact]
 	public void SplashLoadsTheMainMenuAfterThreeSeconds()
 	{
@@ -37,10 +46,7 @@ public class MenuTests : Play
 		PlayerPrefs.SetInt("Sound", 0);
 		Do("wait 3");
 		Printed("AdMob: banner shown");
-		Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
-		Assert.Equal(1f, AudioListener.volume);
-		Assert.True(Get<AudioSource>("BGSound").isPlaying);
-		Assert.Equal("on", Get<Image>("Btn_Sound").sprite.name);
+		AssertSound(true);
 	}
 
 	[Fact]
@@ -48,24 +54,16 @@ public class MenuTests : Play
 	{
 		Do("wait 3", "click Btn_Sound");
 		Goto("MainMenu");
-		Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
-		Assert.Equal(0f, AudioListener.volume);
-		Assert.False(Get<AudioSource>("BGSound").isPlaying);
-		Assert.Equal("off", Get<Image>("Btn_Sound").sprite.name);
+		AssertSound(false);
 	}
 
 	[Fact]
 	public void SoundButtonTogglesAndTheSettingHoldsInLaterScenes()
 	{
 		Do("wait 3", "click Btn_Sound");
-		Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
-		Assert.Equal(0f, AudioListener.volume);
-		Assert.False(Get<AudioSource>("BGSound").isPlaying);
-		Assert.Equal("off", Get<Image>("Btn_Sound").sprite.name);
+		AssertSound(false);
 		Do("click Btn_Sound");
-		Assert.Equal(1f, AudioListener.volume);
-		Assert.True(Get<AudioSource>("BGSound").isPlaying);
-		Assert.Equal("on", Get<Image>("Btn_Sound").sprite.name);
+		AssertSound(true);
 		Do("click Btn_Sound", "click Play", "wait 0.1");
 		Assert.False(Get<AudioSource>("BGSound").isPlaying);
 		Do("click 1", "wait 12.1");
