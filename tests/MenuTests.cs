@@ -111,7 +111,7 @@ public class MenuTests : Play
 	public void ChosenLevelIsKeptAndBackShowsAnAdThenTheMainMenu()
 	{
 		Level(5);
-		Printed("5", "scene Gameplay");
+		Printed("5" + System.Environment.NewLine + "scene Gameplay");
 		Assert.Equal(5, GameManager.Instance.selected_Level);
 		Goto("LevelSelection");
 		Do("click Back");
