@@ -67,6 +67,7 @@ namespace UnityEngine
 					}
 					else if (call.owner.gameObject.destroyed)
 					{
+						continue;
 					}
 					else if (call.method != null)
 					{
