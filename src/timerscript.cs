@@ -24,13 +24,14 @@ public class timerscript : MonoBehaviour
             // The casts truncate; e.g. time 125.7 shows 02:05.
             int minutes = (int)time / 60;
             int seconds = (int)time % 60;
-            // At 0 or below the text is no longer updated, and Lose is called 2 s later.
+            // At 0 or below the text is no longer updated, the timer stops and Lose is called 2 s later.
             if (time > 0)
             {
                 timetext.text = string.Format("{0:00}:{1:00}", minutes, seconds);
             }
             else
             {
+                Gameplay.instance.timerIsOn = false;
                 Invoke("Lose", 2);
             }
 

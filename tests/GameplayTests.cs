@@ -167,6 +167,8 @@ public class GameplayTests : Play
 		Assert.False(Shown("LevelFaillPanel"));
 		Do("wait 1");
 		Assert.True(Shown("LevelFaillPanel"));
+		Do("click pause", "click resume", "wait 0.1");
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
