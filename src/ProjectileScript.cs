@@ -53,9 +53,9 @@ public class ProjectileScript : MonoBehaviour {
 
 			hit.gameObject.GetComponent<Animator> ().Play ("IdleDieStayDown");
 			// Retagging stops repeat hits from replaying the death; Lose waits 2 seconds so the
-			// animation can play.
+			// animation can play, on Gameplay so that the projectile's destruction can't cancel it.
 			hit.gameObject.tag = "Untagged";
-			Invoke ("Lose", 2f);
+			Gameplay.instance.Invoke ("Lose", 2f);
 		}
 
 		}

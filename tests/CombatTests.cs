@@ -95,7 +95,7 @@ public class CombatTests : Play
 		Kill("President");
 		Assert.Equal("IdleDieStayDown", Get<Animator>("President").state);
 		Assert.Equal("Untagged", Get("President").tag);
-		Do("wait 1.9");
+		Do("collide Missile(Clone) Wall", "wait 1.9");
 		Assert.False(Shown("LevelFaillPanel"));
 		Do("wait 0.2");
 		Assert.True(Shown("LevelFaillPanel"));
