@@ -36,6 +36,8 @@ public class FireProjectile : MonoBehaviour {
 				crossHair.GetComponent<Image>().color = new Color32(255,255,255,255);
 		Debug.DrawRay(Camera.main.ScreenPointToRay(Input.mousePosition).origin, Camera.main.ScreenPointToRay(Input.mousePosition).direction*1000, Color.yellow);
 		}
+		else
+			crossHair.GetComponent<Image>().color = new Color32(255,255,255,255);
 
 	}
 

@@ -67,7 +67,7 @@ public class TraficAI : MonoBehaviour {
 		// Only vehicles spin wheels, and tyer must hold four entries.
 		if(!Human)
 		{
-			tyer[0].transform.Rotate(200f, 0, 0);
+			tyer[0].transform.Rotate(Tyer_speed, 0, 0);
 			tyer[1].transform.Rotate(Tyer_speed, 0, 0);
 			tyer[2].transform.Rotate(Tyer_speed, 0, 0);
 			tyer[3].transform.Rotate(Tyer_speed, 0, 0);
