@@ -59,9 +59,4 @@ public class ProjectileScript : MonoBehaviour {
 		}
 
 		}
-
-	void Lose()
-	{
-		Gameplay.instance.Lose ();
-	}
 }
