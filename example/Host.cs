@@ -229,7 +229,7 @@ public static class Host
 		missile.AddComponent<Rigidbody>();
 		missile.AddComponent<ProjectileScript>().impactParticle = Obj("Impact", null, false);
 		gun.projectiles = new[] { missile };
-		Click("Fire", heli, gun.golaint);
+		Click("Fire", heli, gun.Fire);
 		var attack = Obj("HeliAttackMode");
 		Obj("HeliGunner", attack, false);
 		Obj("HeliHud", attack, false);

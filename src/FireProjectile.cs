@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Red crosshair over destructible, enemy or tank targets; golaint launches the selected projectile
+/// Red crosshair over destructible, enemy or tank targets; Fire launches the selected projectile
 /// toward the last crosshair hit.
 /// </summary>
 public class FireProjectile : MonoBehaviour {
@@ -27,7 +27,7 @@ public class FireProjectile : MonoBehaviour {
 	void FixedUpdate () {
 
 		// Casts from the crosshair's screen position each physics step; the stored hit is what
-		// golaint aims at.
+		// Fire aims at.
 		if(Physics.Raycast(Camera.main.ScreenPointToRay(crossHair.transform.position),out hit,10000))
 		{
 			if(hit.collider.tag == "Destructible" || hit.collider.tag == "Enemy" || hit.collider.tag == "Tank")
@@ -41,7 +41,7 @@ public class FireProjectile : MonoBehaviour {
 
 	}
 
-	public void golaint()
+	public void Fire()
 	{
 
 		GameObject go = Instantiate(projectiles[currentProjectile],spawnPosition.position,Quaternion.identity) as GameObject;
