@@ -44,7 +44,7 @@ public class FireProjectile : MonoBehaviour {
 	public void Fire()
 	{
 
-		GameObject go = Instantiate(projectiles[currentProjectile],spawnPosition.position,Quaternion.identity) as GameObject;
+		GameObject go = Instantiate(projectiles[currentProjectile],spawnPosition.position,Quaternion.identity);
 
 		// If the latest ray hit nothing, hit.point still holds the previous successful hit.
 		go.transform.LookAt(hit.point);
